@@ -253,9 +253,11 @@ public class GameManager : MonoBehaviour
 
     public void PauseGame()
     {
+        Time.timeScale = 0;
     }
 
     public void UnpauseGame()
     {
+        Time.timeScale = 1;
     }
 }

@@ -126,6 +126,19 @@ public class JobTests
         Assert.True(Frame(true) > 0);
     }
 
+    [Fact]
+    public void PauseHaltsTheWalkingCustomerUntilResume()
+    {
+        Program.Step("start");
+        Program.Step("play");
+        Program.Step("pause");
+        Wait(3);
+        Assert.Equal("", Game.dialogBox.textName.text);
+
+        Program.Step("resume");
+        Assert.NotEqual("", Game.dialogBox.textName.text);
+    }
+
     [Theory]
     [InlineData(0, "Nenhuma estrela. Tente de novo!")]
     [InlineData(1, "Uma estrela!")]
