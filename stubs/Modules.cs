@@ -90,7 +90,7 @@ namespace UnityEngine.SceneManagement
         {
             Time.deltaTime = step * Time.timeScale;
             Time.timeSinceLevelLoad += Time.deltaTime;
-            var live = GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            var live = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (var behaviour in live)
             {
                 if (behaviour && !behaviour.started && behaviour.gameObject.activeInHierarchy)

@@ -163,7 +163,7 @@ namespace UnityEngine
 
         internal void Disable()
         {
-            foreach (var behaviour in Below().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList())
+            foreach (var behaviour in transform.GetComponentsInChildren<MonoBehaviour>().Where(b => b.enabled))
             {
                 behaviour.enabled = false;
                 behaviour.Send("OnDisable");
