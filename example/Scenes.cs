@@ -35,14 +35,12 @@ public static class Scenes
         manager.idlePosition = Position("IdlePosition", 15);
         manager.exitPosition = Position("ExitPosition", 30);
 
-        // At 60 frames a second, heigh 0.3 keeps each arrival within Move's 0.5 window.
         var inIdlePosition = ScriptableObject.CreateInstance<GameEvent>();
         var inExitPosition = ScriptableObject.CreateInstance<GameEvent>();
         manager.characters = new[] { "Ana", "Bruno", "Carla", "Davi" }.Select(name =>
         {
             var character = new GameObject(name).AddComponent<CharacterController>();
             character.characterName = name;
-            character.heigh = 0.3f;
             character.inIdlePosition = inIdlePosition;
             character.inExitPosition = inExitPosition;
             return character;

@@ -51,14 +51,13 @@ public class CharacterController : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs only while more than 0.5 units from the target. X only ever grows, by speedX per
+    /// Runs only while x is more than 0.5 units from the target's. X only ever grows, by speedX per
     /// second, so targets must lie to the right. Y is a sine bob unrelated to the target: with
-    /// heigh 1 and speedY 10 it swings between -1 and 1 about 1.6 times a second. The target's y
-    /// must fall within that swing for the 3D distance ever to reach 0.5.
+    /// heigh 1 and speedY 10 it swings between -1 and 1 about 1.6 times a second.
     /// </summary>
     public void Move()
     {
-        if(Vector3.Distance(transform.position, targetPosition) > 0.5f)
+        if(Mathf.Abs(transform.position.x - targetPosition.x) > 0.5f)
         {
             float xPos = transform.position.x + speedX * Time.deltaTime;
 
@@ -66,7 +65,7 @@ public class CharacterController : MonoBehaviour
 
             transform.position = new Vector3(xPos, yPos, targetPosition.z);
 
-            if(Vector3.Distance(transform.position, targetPosition) <= 0.5f)
+            if(Mathf.Abs(transform.position.x - targetPosition.x) <= 0.5f)
             {
                 // Clearing the flag means each trip raises its event exactly once.
                 if(goingToIdle)

@@ -233,8 +233,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
-
-        public static float Distance(Vector3 a, Vector3 b) => (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
     }
 
     public struct Vector2
@@ -258,6 +256,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Sin(float f) => (float)Math.Sin(f);
+        public static float Abs(float f) => Math.Abs(f);
     }
 
     /// <summary>
