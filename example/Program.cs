@@ -92,7 +92,7 @@ public static class Program
         return "";
     }
 
-    static ItemFrame[] Shelf(GameManager game)
+    public static ItemFrame[] Shelf(GameManager game)
     {
         return game ? game.scrollViewManager.content.GetComponentsInChildren<ItemFrame>() : new ItemFrame[0];
     }

@@ -22,7 +22,7 @@ public class JobTests
 
     static GameManager Game => Object.FindObjectOfType<GameManager>();
 
-    static ItemFrame[] Shelf => Game.scrollViewManager.content.GetComponentsInChildren<ItemFrame>();
+    static ItemFrame[] Shelf => Program.Shelf(Game);
 
     static void Wait(int seconds)
     {
