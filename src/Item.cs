@@ -39,11 +39,9 @@ public class Item
         }
         else if (phrases.Length > 1)
         {
-            int rndInt;
             // The int overload excludes the maximum, so every index from 0 to Length-1 can be
             // picked.
-            rndInt = UnityEngine.Random.Range(0, phrases.Length);
-            return phrases[rndInt];
+            return phrases[UnityEngine.Random.Range(0, phrases.Length)];
         }
         else
         {
