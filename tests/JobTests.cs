@@ -49,7 +49,7 @@ public class JobTests
     {
         Program.Step("play");
         Wait(1);
-        for (int customer = 0; customer < 3; customer++)
+        for (int customer = 0; customer < Game.charactersPerGame; customer++)
         {
             Program.Step("hover " + Frame(customer < right));
             Program.Step("click");
@@ -150,7 +150,7 @@ public class JobTests
 
         Assert.True(Game.gameOverPopup.activeSelf);
         Assert.Equal(right.ToString(), Game.textRightCounter.text);
-        Assert.Equal((3 - right).ToString(), Game.textWrongCounter.text);
+        Assert.Equal((Game.charactersPerGame - right).ToString(), Game.textWrongCounter.text);
         Assert.Equal(message, Game.textPointsMessage.text);
     }
 
